@@ -1,0 +1,10 @@
+namespace com.sytelor
+{
+    /// <summary>
+    /// 门店信息
+    /// </summary>
+    public class StoreInfoModel
+    {
+        public string name;
+    }
+}
