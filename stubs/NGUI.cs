@@ -98,7 +98,7 @@ public class UIEventListener : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
     public bool value;
-    void OnClick() => value ^= enabled;
+    void OnClick() => value ^= enabled && UICamera.currentTouchID != -2;
 }
 
 public class TweenPosition : MonoBehaviour
