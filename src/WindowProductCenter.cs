@@ -1,10 +1,9 @@
-using com.sytelor;
 using UIFrameWork;
 
 /// <summary>
 /// 商品中心
 /// </summary>
-public class WindowProductCenter : BaseWindow
+public class WindowProductCenter : FavoriteWindow
 {
     public static WindowProductCenter Instance;
 
@@ -18,14 +17,5 @@ public class WindowProductCenter : BaseWindow
         base.InitWindowOnAwake();
         Instance = this;
         Type = WindowType.Normal;
-    }
-
-    /// <summary>
-    /// 刷新收藏数
-    /// </summary>
-    public void RefreshFavorite()
-    {
-        UILabel label = GameUtility.FindChild(transform, "Favorite_Label").GetComponent<UILabel>();
-        ModelInfo.GetGoodsFavorite((favoriteKV) => label.text = favoriteKV.Key ? favoriteKV.Value.favorites_list.Count.ToString() : label.text);
     }
 }
