@@ -32,8 +32,9 @@ public class StoreServer : IDisposable
             try { context = await _listener.GetContextAsync(); }
             catch (Exception) { return; }
             string path = context.Request.Url.AbsolutePath;
-            byte[] body = Down.Contains(path) ? null : Answer(path, context.Request.QueryString["goods_commonid"]);
-            context.Response.StatusCode = Down.Contains(path) ? 503 : body == null ? 404 : 200;
+            bool down = Down.Contains(path);
+            byte[] body = down ? null : Answer(path, context.Request.QueryString["goods_commonid"]);
+            context.Response.StatusCode = down ? 503 : body == null ? 404 : 200;
             if (body != null) context.Response.OutputStream.Write(body);
             context.Response.Close();
         }
