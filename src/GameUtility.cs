@@ -23,11 +23,10 @@ public static class GameUtility
     }
 
     /// <summary>
-    /// 显示图片，较长的一边为max，保持宽高比
+    /// 调整图片尺寸，较长的一边为max，保持宽高比
     /// </summary>
     public static void AdjustImageSize(int max, Texture2D tex, UITexture uiTexture)
     {
-        uiTexture.mainTexture = tex;
         int width = tex.width >= tex.height ? max : max * tex.width / tex.height;
         int height = tex.width >= tex.height ? max * tex.height / tex.width : max;
         uiTexture.width = width;

@@ -289,6 +289,7 @@ public class WindowProduct : BaseWindow
 
             // Fits the image into 848 pixels; Image is kept so other windows can read the loaded
             // picture.
+            _productTexture.mainTexture = tex;
             GameUtility.AdjustImageSize(848, tex, _productTexture);
             Image = tex;
         });
@@ -389,6 +390,11 @@ public class WindowProduct : BaseWindow
                     {
                         RefreshUI(newGoodFavoriteListKV, true);
                     }, true);
+                }
+                else
+                {
+                    _favoriteToggle.value = false;
+                    PopupsManager.ShowToastShortTime(Configuration.Prompts[PromptID.FailureOperation]);
                 }          
             });
         }
@@ -402,6 +408,11 @@ public class WindowProduct : BaseWindow
                     {
                         RefreshUI(newGoodFavoriteListKV, false);
                     }, true);
+                }
+                else
+                {
+                    _favoriteToggle.value = true;
+                    PopupsManager.ShowToastShortTime(Configuration.Prompts[PromptID.FailureOperation]);
                 }                
             });
         }

@@ -48,14 +48,14 @@ public class ProductWindowTests : Scene
     }
 
     [Theory]
-    [InlineData("/favorite", "操作失败，请稍后再试")]
-    [InlineData("/favorite/add", null)]
-    public void FailedFavouriteRequestsLeaveTheLabel(string down, string toast)
+    [InlineData("/favorite")]
+    [InlineData("/favorite/add")]
+    public void FailedFavouriteRequestsLeaveTheLabel(string down)
     {
         Server.Down.Add(down);
         Run("product " + Cases + " WindowID_Main true", "click Collect_Toggle");
         Assert.Equal(("点击收藏", ""), (Text("Collect_Label"), Text("Favorite_Label")));
-        Assert.Equal(toast, Get<UILabel>("Toast_Label")?.text);
+        Assert.Equal("操作失败，请稍后再试", Get<UILabel>("Toast_Label")?.text);
         Run("frame 2");
         Assert.Null(Program.Find("Toast"));
     }
