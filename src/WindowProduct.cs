@@ -20,7 +20,7 @@ public class WindowProduct : BaseWindow
     private WindowWidget _collectButton;
     private WindowWidget _textureButton;
     private UITexture _productTexture;
-    private UITexture _mQRTexture;
+    private UITexture _qrTexture;
     private UITexture _effectTexture;
     private UILabel _effectLabel;
     private UILabel _productModelLabel;
@@ -67,7 +67,7 @@ public class WindowProduct : BaseWindow
     /// <summary>
     /// 实景图url列表
     /// </summary>
-    private List<string> _efftctTexUrls;
+    private List<string> _effectTexUrls;
 
     /// <summary>
     /// 商品数据模型
@@ -217,7 +217,7 @@ public class WindowProduct : BaseWindow
         }
         // These children are required; FindChild results are used without null checks.
         _productTexture = GameUtility.FindChild(transform, "Product_Texture").GetComponent<UITexture>();
-        _mQRTexture = GameUtility.FindChild(transform, "QR_Texture").GetComponent<UITexture>();
+        _qrTexture = GameUtility.FindChild(transform, "QR_Texture").GetComponent<UITexture>();
         _effectTexture = GameUtility.FindChild(transform, "Effect_Texture").GetComponent<UITexture>();
         if (_effectTexture != null)
         {
@@ -295,7 +295,7 @@ public class WindowProduct : BaseWindow
         });
         _product.GetQRCode((tex) =>
         {
-            _mQRTexture.mainTexture = tex;
+            _qrTexture.mainTexture = tex;
         });
         _productModelLabel.text = _product.goods_name;
         _seriesLabel.text = _product.goods_class_name;
@@ -322,11 +322,11 @@ public class WindowProduct : BaseWindow
         // text set in InitWidgets.
         if (_product.case_list != null && _product.case_list.Count > 0)
         {
-            _efftctTexUrls = _product.case_list;
+            _effectTexUrls = _product.case_list;
             _effectLabel.text =  Configuration.Prompts[PromptID.RenderingLeft] + _product.case_list.Count + Configuration.Prompts[PromptID.RenderingRight];   //查看 张实景
             _effectTexture.gameObject.SetActive(true);
             // Only the first case image is loaded here as a preview.
-            _product.GetCaseThumbnail(_efftctTexUrls[0], (tex) =>
+            _product.GetCaseThumbnail(_effectTexUrls[0], (tex) =>
             {
                 if (tex != null)
                 {
