@@ -9,7 +9,7 @@ public class CloneTexture : MonoBehaviour
     /// <summary>
     ///产品模型图 组件
     /// </summary>
-    private UIScrollView _mScrollView;
+    private UIScrollView _scrollView;
 
     private UIPanel _panel;
 
@@ -39,13 +39,13 @@ public class CloneTexture : MonoBehaviour
     {
         _texture =
             GetComponent<UITexture>();
-        _mScrollView = GetComponentInParent<UIScrollView>();
+        _scrollView = GetComponentInParent<UIScrollView>();
         _panel = 
-            _mScrollView.GetComponent<UIPanel>();
+            _scrollView.GetComponent<UIPanel>();
         // The clip region is fixed from the inspector size, so later bounds checks compare against
         // _panelRegion, not the live panel.
         _panel.baseClipRegion = new Vector4(0, 0, _panelRegion.x, _panelRegion.y);
-        _springPanel = _mScrollView.GetComponent<SpringPanel>();
+        _springPanel = _scrollView.GetComponent<SpringPanel>();
     }
 
     // Update is called once per frame
@@ -62,12 +62,9 @@ public class CloneTexture : MonoBehaviour
         if (!com.sytelor.TouchManager.HasScale)
             return;
 
-        float scale = 0;
-        scale = com.sytelor.TouchManager.PinchScale;
-
         // PinchScale is a per-frame delta scaled by _constant; with the default 60, a pinch step
         // of 0.5 adds 30 pixels of width.
-        SetImageSize((int)(scale * _constant));
+        SetImageSize((int)(com.sytelor.TouchManager.PinchScale * _constant));
 
     }
     /// <summary>
@@ -114,7 +111,7 @@ public class CloneTexture : MonoBehaviour
             if (texHeight > _panelRegion.y)
             {
 
-                _mScrollView.movement = UIScrollView.Movement.Unrestricted;
+                _scrollView.movement = UIScrollView.Movement.Unrestricted;
                 Adapt(px, texWidth, _panelRegion.x, AdaptX);
                 Adapt(py, texHeight, _panelRegion.y, AdaptY);
 
@@ -127,7 +124,7 @@ public class CloneTexture : MonoBehaviour
                 _panel.clipOffset = new Vector2(_panel.clipOffset.x, 0);
 
                 Adapt(px, texWidth, _panelRegion.x, AdaptX);
-                _mScrollView.movement = UIScrollView.Movement.Horizontal;
+                _scrollView.movement = UIScrollView.Movement.Horizontal;
             }
         }
         else if (texHeight > _panelRegion.y)
@@ -136,7 +133,7 @@ public class CloneTexture : MonoBehaviour
             _panel.transform.localPosition = new Vector3(0, _panel.transform.localPosition.y, 0);
             _panel.clipOffset = new Vector2(0, _panel.clipOffset.y);
 
-            _mScrollView.movement = UIScrollView.Movement.Vertical;
+            _scrollView.movement = UIScrollView.Movement.Vertical;
             Adapt(py, texHeight, _panelRegion.y, AdaptY);
         }
         else
@@ -193,12 +190,12 @@ public class CloneTexture : MonoBehaviour
 
     void OnPress(bool pressed)
     {
-        if (_mScrollView && enabled && NGUITools.GetActive(gameObject))
+        if (_scrollView && enabled && NGUITools.GetActive(gameObject))
         {
-            _mScrollView.Press(pressed);
+            _scrollView.Press(pressed);
 
             // Re-finds the scroll view on release, since a pinch may have changed the hierarchy.
-            if (!pressed) _mScrollView = NGUITools.FindInParents<UIScrollView>(transform);
+            if (!pressed) _scrollView = NGUITools.FindInParents<UIScrollView>(transform);
         }
     }
 
@@ -208,7 +205,7 @@ public class CloneTexture : MonoBehaviour
         if (com.sytelor.TouchManager.HasScale)
             return;
 
-        if (_mScrollView && NGUITools.GetActive(this)) _mScrollView.Drag();
+        if (_scrollView && NGUITools.GetActive(this)) _scrollView.Drag();
     }
 
 }
