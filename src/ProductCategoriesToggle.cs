@@ -130,7 +130,7 @@ public class ProductCategoriesToggle : MonoBehaviour
         {
             _popupSprite.gameObject.SetActive(false);
             _nameLabel.width = 206;
-            _nameLabel.transform.localPosition = new Vector3(0, 0, 0);
+            _nameLabel.transform.localPosition = Vector3.zero;
         }
         _nameLabel.text = _categories.stc_name;
 		// Wraps the name to fit the width just set, so it must follow the width change.
@@ -144,10 +144,10 @@ public class ProductCategoriesToggle : MonoBehaviour
     /// <summary>
     /// 切换激活状态
     /// </summary>
-    /// <param name="v"></param>
-    private void SwitchToggle(bool v)
+    /// <param name="isActive"></param>
+    private void SwitchToggle(bool isActive)
     {
-        if (v)
+        if (isActive)
         {
             _borderSprite.color = _activeColor;
         }
